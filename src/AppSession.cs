@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Obsalin.Models;
-using WindowsFormsApp1.CarsemsarComQatar;
 
 namespace Obsalin
 {

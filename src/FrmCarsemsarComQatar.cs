@@ -9,7 +9,6 @@ using System.Net.Mime;
 
 
 using Newtonsoft.Json.Linq;
-using Obsalin.Model.DB;
 using Obsalin.Class;
 
 namespace Obsalin;
@@ -52,7 +51,7 @@ public partial class FrmCarsemsarComQatar : FrmWithCallBack
     {
         if (!string.IsNullOrEmpty(Session.Settings.FilterUrls))
         {
-            var filterUrls = Session.Settings.FilterUrls.Split(Module1.SERT("潝", 543715105), StringSplitOptions.None);
+            var filterUrls = Session.Settings.FilterUrls.Split(new[] { Module1.SERT("潝", 543715105) }, StringSplitOptions.None);
             Browser.InitFilterUrl(filterUrls, CoreWebView2WebResourceContext.All);
         }
     }    

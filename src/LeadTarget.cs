@@ -1,0 +1,7 @@
+namespace Obsalin.Models
+{
+    public class LeadTarget
+    {
+        public string Url { get; set; }
+    }
+}

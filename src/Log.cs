@@ -1,0 +1,6 @@
+namespace Obsalin.Models
+{
+    public class Log
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Obsalin.Models;
+
+namespace Obsalin.Model
+{
+    public class Result
+    {
+        public List<Lead> Datas { get; set; } = new List<Lead>();
+    }
+}
