@@ -14,25 +14,22 @@ namespace Obsalin
 {
     public partial class FrmCarsemsarComQatar : FrmWithCallBack
     {
-        readonly ComboBox Category = new ComboBox();
-        readonly NumericUpDown LimitResults = new NumericUpDown();
-        readonly ComboBox SaveToList = new ComboBox();
-        readonly Button BtnAddList = new Button { Text = "Add list" };
-        readonly Button BtnRefreshList = new Button { Text = "Refresh list" };
-        readonly Button BtnOtherOptions = new Button { Text = "Options" };
-        readonly Button BtnActions = new Button { Text = "Actions" };
-        readonly Button BtnContinue = new Button { Text = "Continue" };
-        readonly UIButton BtnProses = new UIButton();
-        readonly Button BtnExportToExcel = new Button { Text = "Export to Excel", AutoSize = true };
-        readonly ProgressBar Progres = new ProgressBar();
-        readonly Label Waiting = new Label { Text = "Waiting...", AutoSize = true, Visible = false };
+        ComboBox Category = new ComboBox(), SaveToList = new ComboBox();
+        NumericUpDown LimitResults = new NumericUpDown();
+        Button BtnAddList = new Button { Text = "Add list" };
+        Button BtnRefreshList = new Button { Text = "Refresh list" };
+        Button BtnOtherOptions = new Button { Text = "Options" };
+        Button BtnActions = new Button { Text = "Actions" };
+        Button BtnContinue = new Button { Text = "Continue" };
+        UIButton BtnProses = new UIButton();
+        Button BtnExportToExcel = new Button { Text = "Export to Excel", AutoSize = true };
+        ProgressBar Progres = new ProgressBar();
+        Label Waiting = new Label { Text = "Waiting...", AutoSize = true, Visible = false };
         // Hidden until its engine is ready: without one the control cannot paint.
-        readonly WebView2 Browser = new WebView2 { Dock = DockStyle.Fill, Visible = false };
-        readonly Timer TimerWaiting = new Timer();
-        readonly Timer timerSaveSetting = new Timer { Interval = 60000 };
-        readonly Timer timerSaveToDb = new Timer();
-        readonly Result Result = new Result();
-        readonly Random random = new Random();
+        WebView2 Browser = new WebView2 { Dock = DockStyle.Fill, Visible = false };
+        Timer TimerWaiting = new Timer(), timerSaveSetting = new Timer { Interval = 60000 }, timerSaveToDb = new Timer();
+        Result Result = new Result();
+        Random random = new Random();
 
         public FrmCarsemsarComQatar(AppSession session)
         {
@@ -84,7 +81,6 @@ namespace Obsalin
             timerSaveSetting.Tick += (sender, e) => SaveSession(false);
         }
 
-        // Fetches the details of the first target that has no lead yet, then waits before the next one.
         void GetDetail()
         {
             var target = Session.Targets.Find(t => !Result.Datas.Exists(lead => lead.Url == t.Url));

@@ -14,7 +14,6 @@ namespace Obsalin
             Application.Run(CreateForm(args.Length > 0 ? args[0] : "session.json"));
         }
 
-        // Opens the window on the session kept in the file at path, and writes the session back there on every save.
         public static FrmCarsemsarComQatar CreateForm(string path)
         {
             var name = Path.GetFileNameWithoutExtension(path);

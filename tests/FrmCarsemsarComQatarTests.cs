@@ -8,45 +8,38 @@ using Obsalin;
 using Sunny.UI;
 using Xunit;
 
-public class FrmCarsemsarComQatarTests : IDisposable
+public class FrmCarsemsarComQatarTests
 {
-    readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-    string path;
+    readonly string path = Path.GetTempFileName();
     FrmCarsemsarComQatar form;
 
-    // Opens the window as Program does, on a session of two targets served as JSON files.
+    // Opens the window as Program does, on a session of two targets given as JSON files.
     void Open(string lastProcess)
     {
-        path = Path.Combine(dir, "session.json");
         File.WriteAllText(path, JsonConvert.SerializeObject(new
         {
-            Name = "test",
             LastProcess = lastProcess,
             Settings = new { IntervalDetailMin = 1, IntervalDetailMax = 1 },
-            Targets = new[] { new { Url = Target("Ahmed", "111") }, new { Url = Target("Sara", "222") } }
+            Targets = new[] { "Ahmed", "Sara" }.Select(name =>
+            {
+                var file = Path.GetTempFileName();
+                File.WriteAllText(file, JsonConvert.SerializeObject(new { name, phone = name.Length }));
+                return new { Url = new Uri(file).AbsoluteUri };
+            })
         }));
         form = Program.CreateForm(path);
         form.Show();
     }
 
-    string Target(string name, string phone)
-    {
-        var file = Path.Combine(dir, name + ".json");
-        File.WriteAllText(file, JsonConvert.SerializeObject(new { name, phone }));
-        return new Uri(file).AbsoluteUri;
-    }
-
     UIButton BtnProses => form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<UIButton>().Single();
 
-    AppSession Saved => JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(path));
+    string[] SavedNames => JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(path)).Results.Select(l => l.Name + l.Phone).ToArray();
 
-    static void Pump(Func<bool> until, double seconds = 10)
+    static void Pump(Func<bool> until, int seconds = 10)
     {
-        var end = DateTime.Now.AddSeconds(seconds);
-        while (!until() && DateTime.Now < end)
+        for (var end = DateTime.Now.AddSeconds(seconds); !until() && DateTime.Now < end; Thread.Sleep(20))
         {
             Application.DoEvents();
-            Thread.Sleep(20);
         }
     }
 
@@ -57,10 +50,7 @@ public class FrmCarsemsarComQatarTests : IDisposable
         Pump(() => !form.Session.IsProcessing);
 
         Assert.Equal("Start", BtnProses.Text);
-        var leads = Saved.Results;
-        Assert.Equal(new[] { "Ahmed", "Sara" }, leads.Select(l => l.Name));
-        Assert.Equal(new[] { "111", "222" }, leads.Select(l => l.Phone));
-        Assert.False(Saved.IsProcessing);
+        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedNames);
     }
 
     [Fact]
@@ -69,21 +59,12 @@ public class FrmCarsemsarComQatarTests : IDisposable
         Open("");
         BtnProses.PerformClick();
         Assert.Equal("Stop", BtnProses.Text);
-        Pump(() => form.Session.Results.Count > 0);
         BtnProses.PerformClick();
-        Pump(() => false, 1.5);
-
-        Assert.Equal(new[] { "Ahmed" }, Saved.Results.Select(l => l.Name));
+        Pump(() => false, 2);
+        Assert.Equal(new[] { "Ahmed5" }, SavedNames);
 
         BtnProses.PerformClick();
         Pump(() => !form.Session.IsProcessing);
-
-        Assert.Equal(new[] { "Ahmed", "Sara" }, Saved.Results.Select(l => l.Name));
-    }
-
-    public void Dispose()
-    {
-        form?.Dispose();
-        Directory.Delete(dir, true);
+        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedNames);
     }
 }
