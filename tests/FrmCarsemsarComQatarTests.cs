@@ -33,7 +33,7 @@ public class FrmCarsemsarComQatarTests
 
     UIButton BtnProses => form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<UIButton>().Single();
 
-    string[] SavedNames => JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(path)).Results.Select(l => l.Name + l.Phone).ToArray();
+    string[] SavedLeads => JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(path)).Results.Select(l => l.Name + l.Phone).ToArray();
 
     static void Pump(Func<bool> until, int seconds = 10)
     {
@@ -50,7 +50,7 @@ public class FrmCarsemsarComQatarTests
         Pump(() => !form.Session.IsProcessing);
 
         Assert.Equal("Start", BtnProses.Text);
-        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedNames);
+        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedLeads);
     }
 
     [Fact]
@@ -61,10 +61,10 @@ public class FrmCarsemsarComQatarTests
         Assert.Equal("Stop", BtnProses.Text);
         BtnProses.PerformClick();
         Pump(() => false, 2);
-        Assert.Equal(new[] { "Ahmed5" }, SavedNames);
+        Assert.Equal(new[] { "Ahmed5" }, SavedLeads);
 
         BtnProses.PerformClick();
         Pump(() => !form.Session.IsProcessing);
-        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedNames);
+        Assert.Equal(new[] { "Ahmed5", "Sara4" }, SavedLeads);
     }
 }
