@@ -76,7 +76,7 @@ public partial class FrmCarsemsarComQatar : FrmWithCallBack
         BtnExportToExcel.Visible = Result.Datas.Count > 0;
         timerSaveSetting.Enabled = false;
         timerSaveToDb.Enabled = false;
-        Session.LastUpdate = DateTime.Now;
+        Session.LastUpdate = DateTime.UtcNow;
         SaveSession(false);
     }    
     private void DecrementProgressValue()
