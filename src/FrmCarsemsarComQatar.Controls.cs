@@ -98,7 +98,7 @@ namespace Obsalin
                 JsonConvert.PopulateObject(client.DownloadString(target.Url), detail);
             }
             Result.Datas.Add(detail);
-            DecrementProgressValue();
+            IncrementProgressValue();
 
             Waiting.Visible = true;
             TimerWaiting.Interval = random.Next(Session.Settings.IntervalDetailMin, Session.Settings.IntervalDetailMax + 1) * 1000;

@@ -79,7 +79,7 @@ public partial class FrmCarsemsarComQatar : FrmWithCallBack
         Session.LastUpdate = DateTime.UtcNow;
         SaveSession(false);
     }    
-    private void DecrementProgressValue()
+    private void IncrementProgressValue()
     {
         Progres.Value = Progres.Value + 1;
     }        
