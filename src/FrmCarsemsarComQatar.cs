@@ -31,7 +31,7 @@ public partial class FrmCarsemsarComQatar : FrmWithCallBack
 
             Session.IsProcessing = true;
             Session.IsStopScroll = true;
-            ((Sunny.UI.UIButton)BtnProses).Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+            BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
             BtnProses.Enabled = true;
 
             timerSaveSetting.Enabled = true;
